@@ -1,0 +1,37 @@
+using System;
+
+namespace Welrano.PluginFramework
+{
+	/// <summary>
+	/// Displays its category's name, description and icon; Category must resolve, or these getters
+	/// throw.
+	/// </summary>
+	public class GuidePageTask : ContentTask
+	{
+		public override String DisplayName
+		{
+			get { return this.Category.DisplayName; }
+		}
+		public override String Description
+		{
+			get { return this.Category.Description; }
+		}
+		public override Object Icon
+		{
+			get { return this.Category.Icon; }
+		}
+
+		private string _HelpFile = string.Empty;
+		public string HelpFile
+		{ 
+			get { return _HelpFile; }
+			set { _HelpFile = value; }
+		}
+		private string _HelpTopic = string.Empty;        
+		public string HelpTopic
+		{
+			get { return _HelpTopic; }
+			set { _HelpTopic = value; }
+		}
+	}
+}

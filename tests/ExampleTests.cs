@@ -1,0 +1,50 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Welrano.PluginFramework.Tests
+{
+	public class ExampleTests
+	{
+		static string RunExample(string pluginDirectory, string dataHome)
+		{
+			ProcessStartInfo start = new ProcessStartInfo("mono");
+			start.Arguments = string.Format("\"{0}\" \"{1}\"", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Example.exe"), pluginDirectory);
+			start.UseShellExecute = false;
+			start.RedirectStandardOutput = true;
+			start.EnvironmentVariables["XDG_DATA_HOME"] = dataHome;
+			using( Process process = Process.Start(start) )
+			{
+				string output = process.StandardOutput.ReadToEnd();
+				process.WaitForExit();
+				Assert.Equal(0, process.ExitCode);
+				return output;
+			}
+		}
+
+		static int OpenFileRunCount(string output)
+		{
+			return int.Parse(Regex.Match(output, @"Open file:.*run count (\d+)").Groups[1].Value);
+		}
+
+		[Fact]
+		public void ExampleRunRaisesPersistedRunCount()
+		{
+			string root = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+			string plugins = Path.Combine(root, "plugins");
+			Directory.CreateDirectory(plugins);
+			try
+			{
+				int first = OpenFileRunCount(RunExample(plugins, Path.Combine(root, "data")));
+				int second = OpenFileRunCount(RunExample(plugins, Path.Combine(root, "data")));
+				Assert.Equal(first + 1, second);
+			}
+			finally
+			{
+				Directory.Delete(root, true);
+			}
+		}
+	}
+}

@@ -18,7 +18,7 @@ namespace Welrano.PluginFramework
 		{
 			FrequentTasks = new List<FrequentTask>();
 
-			string filepath = Path.Combine(PluginMgr.Current.PluginDirectory, file);
+			string filepath = Path.Combine(PluginMgr.Current.PluginDirectory, file ?? string.Empty);
 
 			if( !( string.IsNullOrEmpty( file ) || !File.Exists( filepath ) ||
 				   Path.GetExtension( filepath ).ToLower() != ".xml" ) )
@@ -28,10 +28,11 @@ namespace Welrano.PluginFramework
 				xmlReaderSettings.IgnoreProcessingInstructions = true;
 				xmlReaderSettings.IgnoreWhitespace = true;
 
+				XmlReader xmlReader = null;
 				try
 				{
 					// Create the XmlReader object.
-					XmlReader xmlReader = XmlReader.Create(filepath, xmlReaderSettings);
+					xmlReader = XmlReader.Create(filepath, xmlReaderSettings);
 
 					XmlDocument xmlDoc = new XmlDocument();
 					xmlDoc.Load(xmlReader);
@@ -76,13 +77,16 @@ namespace Welrano.PluginFramework
 							FrequentTasks.Add(frequentTask);
 						}
 					}
-
-					xmlReader.Close();
 				}
 				catch (Exception ex)
 				{
 					// A parse error stops reading, but tasks read before it stay in the list.
 					UTrace.TraceOut.Error(ex);
+				}
+				finally
+				{
+					if (xmlReader != null)
+						xmlReader.Close();
 				}
 			}
 		}	

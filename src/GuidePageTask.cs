@@ -3,14 +3,14 @@ using System;
 namespace Welrano.PluginFramework
 {
 	/// <summary>
-	/// Displays its category's name, description and icon; Category must resolve, or these getters
-	/// throw.
+	/// Displays its category's name, description and icon; while Category does not resolve,
+	/// DisplayName gives the task's own name and the other two getters throw.
 	/// </summary>
 	public class GuidePageTask : ContentTask
 	{
 		public override String DisplayName
 		{
-			get { return this.Category.DisplayName; }
+			get { return this.Category != null ? this.Category.DisplayName : base.DisplayName; }
 		}
 		public override String Description
 		{

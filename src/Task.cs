@@ -60,12 +60,21 @@ namespace Welrano.PluginFramework
 
         /// <summary>
         /// Tracking info is saved from the finalizer, so it is written only when the object is
-        /// collected, and this runs on the finalizer thread.
+        /// collected, and this runs on the finalizer thread; a failed write is logged.
         /// </summary>
         ~Task()
         {
             if(EnableWriteTrackingInfo)
-                WriteTrackingInfo();
+            {
+                try
+                {
+                    WriteTrackingInfo();
+                }
+                catch (Exception ex)
+                {
+                    UTrace.TraceOut.Error(ex);
+                }
+            }
         }
 
         public override string ToString()
@@ -405,8 +414,14 @@ namespace Welrano.PluginFramework
 					StreamWriter configStream = new StreamWriter(FilePath);
 					if (configStream != null)
 					{
-						configSerializer.Serialize(configStream, _TaskTrackingInfo);
-						configStream.Close();
+						try
+						{
+							configSerializer.Serialize(configStream, _TaskTrackingInfo);
+						}
+						finally
+						{
+							configStream.Close();
+						}
 					}
 					else
 					{
@@ -446,8 +461,14 @@ namespace Welrano.PluginFramework
 							{
 								// The "as" cast yields null if the XML holds some other type, and
 								// RunCount would then throw.
-								_TaskTrackingInfo = configSerializer.Deserialize(configStream) as TaskTrackingInfo;
-								configStream.Close();
+								try
+								{
+									_TaskTrackingInfo = configSerializer.Deserialize(configStream) as TaskTrackingInfo;
+								}
+								finally
+								{
+									configStream.Close();
+								}
 							}
 							else
 							{

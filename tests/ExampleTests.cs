@@ -40,6 +40,12 @@ namespace Welrano.PluginFramework.Tests
 				int first = OpenFileRunCount(RunExample(plugins, Path.Combine(root, "data")));
 				int second = OpenFileRunCount(RunExample(plugins, Path.Combine(root, "data")));
 				Assert.Equal(first + 1, second);
+
+				// A tracking file that can't be written is logged, and the host still ends cleanly.
+				string tracking = Directory.GetFiles(Path.Combine(root, "data"), "OpenFile.config", SearchOption.AllDirectories)[0];
+				File.Delete(tracking);
+				Directory.CreateDirectory(tracking);
+				RunExample(plugins, Path.Combine(root, "data"));
 			}
 			finally
 			{

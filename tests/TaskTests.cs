@@ -1,3 +1,5 @@
+using System;
+using System.Reflection;
 using Welrano.PluginFramework;
 using Xunit;
 
@@ -68,6 +70,25 @@ namespace Welrano.PluginFramework.Tests
 			Assert.Equal("Tools", guide.DisplayName);
 			Assert.Equal("Everyday tools", guide.Description);
 			Assert.Equal("tools-icon", guide.Icon);
+		}
+
+		static void RunFinalizer(Task task)
+		{
+			// Runs it now, as the collector would, and only this once.
+			GC.SuppressFinalize(task);
+			typeof(Task).GetMethod("Finalize", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(task, null);
+		}
+
+		[Fact]
+		public void GuidePageTaskWithoutItsCategoryTakesAKeyAndIsFinalized()
+		{
+			GuidePageTask guide = new GuidePageTask();
+			guide.CategoryKey = "NoSuchCategory";
+			guide.DisplayName = "Lost guide";
+			guide.Key = "TaskTests.LostGuide";
+
+			Assert.Equal("Lost guide", guide.DisplayName);
+			RunFinalizer(guide);
 		}
 	}
 }

@@ -34,18 +34,19 @@ namespace Welrano.PluginFramework.Tests
 		{
 			string root = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 			string plugins = Path.Combine(root, "plugins");
+			string data = Path.Combine(root, "data");
 			Directory.CreateDirectory(plugins);
 			try
 			{
-				int first = OpenFileRunCount(RunExample(plugins, Path.Combine(root, "data")));
-				int second = OpenFileRunCount(RunExample(plugins, Path.Combine(root, "data")));
+				int first = OpenFileRunCount(RunExample(plugins, data));
+				int second = OpenFileRunCount(RunExample(plugins, data));
 				Assert.Equal(first + 1, second);
 
 				// A tracking file that can't be written is logged, and the host still ends cleanly.
-				string tracking = Directory.GetFiles(Path.Combine(root, "data"), "OpenFile.config", SearchOption.AllDirectories)[0];
+				string tracking = Directory.GetFiles(data, "OpenFile.config", SearchOption.AllDirectories)[0];
 				File.Delete(tracking);
 				Directory.CreateDirectory(tracking);
-				RunExample(plugins, Path.Combine(root, "data"));
+				RunExample(plugins, data);
 			}
 			finally
 			{
